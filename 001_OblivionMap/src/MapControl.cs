@@ -492,9 +492,9 @@ namespace OblivionMap
 			// Инициализируем типы объектов
 			m_activeTypes = new List<MarkerActiveType>();
 			// Matches the designer, where all three state buttons start checked.
-			m_activeTypes.Add(MarkerActiveType.isNotVisited);
-			m_activeTypes.Add(MarkerActiveType.isVisited);
-			m_activeTypes.Add(MarkerActiveType.HasQuest);
+			m_activeTypes.Add(MarkerActiveType.Unvisited);
+			m_activeTypes.Add(MarkerActiveType.Visited);
+			m_activeTypes.Add(MarkerActiveType.Active);
 
 		}
 
@@ -590,15 +590,15 @@ namespace OblivionMap
 		private void tsbAvtive_Click(object sender, EventArgs e)
 		{
 			if (m_activeTypes == null) m_activeTypes = new List<MarkerActiveType>();
-			// tsbAvtive maps to HasQuest, tsbVisited to isVisited and tsbUnVisited to
-			// isNotVisited.
+			// tsbAvtive maps to Active, tsbVisited to Visited and tsbUnVisited to
+			// Unvisited.
 			if (tsbAvtive.Checked)
 			{
-				if (!m_activeTypes.Contains(MarkerActiveType.HasQuest)) m_activeTypes.Add(MarkerActiveType.HasQuest);
+				if (!m_activeTypes.Contains(MarkerActiveType.Active)) m_activeTypes.Add(MarkerActiveType.Active);
 			}
 			else
 			{
-				if (m_activeTypes.Contains(MarkerActiveType.HasQuest)) m_activeTypes.Remove(MarkerActiveType.HasQuest);
+				if (m_activeTypes.Contains(MarkerActiveType.Active)) m_activeTypes.Remove(MarkerActiveType.Active);
 			}
 			SetVisibleForObjects();
 			ReDrawMap();
@@ -609,11 +609,11 @@ namespace OblivionMap
 			if (m_activeTypes == null) m_activeTypes = new List<MarkerActiveType>();
 			if (tsbVisited.Checked)
 			{
-				if (!m_activeTypes.Contains(MarkerActiveType.isVisited)) m_activeTypes.Add(MarkerActiveType.isVisited);
+				if (!m_activeTypes.Contains(MarkerActiveType.Visited)) m_activeTypes.Add(MarkerActiveType.Visited);
 			}
 			else
 			{
-				if (m_activeTypes.Contains(MarkerActiveType.isVisited)) m_activeTypes.Remove(MarkerActiveType.isVisited);
+				if (m_activeTypes.Contains(MarkerActiveType.Visited)) m_activeTypes.Remove(MarkerActiveType.Visited);
 			}
 			SetVisibleForObjects();
 			ReDrawMap();
@@ -624,11 +624,11 @@ namespace OblivionMap
 			if (m_activeTypes == null) m_activeTypes = new List<MarkerActiveType>();
 			if (tsbUnVisited.Checked)
 			{
-				if (!m_activeTypes.Contains(MarkerActiveType.isNotVisited)) m_activeTypes.Add(MarkerActiveType.isNotVisited);
+				if (!m_activeTypes.Contains(MarkerActiveType.Unvisited)) m_activeTypes.Add(MarkerActiveType.Unvisited);
 			}
 			else
 			{
-				if (m_activeTypes.Contains(MarkerActiveType.isNotVisited)) m_activeTypes.Remove(MarkerActiveType.isNotVisited);
+				if (m_activeTypes.Contains(MarkerActiveType.Unvisited)) m_activeTypes.Remove(MarkerActiveType.Unvisited);
 			}
 			SetVisibleForObjects();
 			ReDrawMap();

@@ -182,14 +182,14 @@ namespace OblivionMap
             Rectangle rect = new Rectangle(new Point(MarkerLocation.X + this.Size.Width, MarkerLocation.Y), strSize);            
             
             // Unvisited is the default colour. Only Visited and Active override it.
-            Color regColor = this.FullControl.Options.markerOptions.activeTypeColors.Unvisited;
+            Color regColor = FullControl.Options.markerOptions.activeTypeColors.Unvisited;
             switch (this.ActiveType)
             {
                 case MarkerActiveType.Visited:
-                    regColor = this.FullControl.Options.markerOptions.activeTypeColors.Visited;
+                    regColor = FullControl.Options.markerOptions.activeTypeColors.Visited;
                     break;
                 case MarkerActiveType.Active:
-                    regColor = this.FullControl.Options.markerOptions.activeTypeColors.Active;
+                    regColor = FullControl.Options.markerOptions.activeTypeColors.Active;
                     break;
             }
             gr.DrawString(this.Caption,
@@ -287,11 +287,11 @@ namespace OblivionMap
             switch (markerActiveType)
             {
                 case MarkerActiveType.Active:
-                    return this.FullControl.Options.markerOptions.activeTypeColors.Active;
+                    return FullControl.Options.markerOptions.activeTypeColors.Active;
                 case MarkerActiveType.Unvisited:
                     return Color.Empty;
                 case MarkerActiveType.Visited:
-                    return this.FullControl.Options.markerOptions.activeTypeColors.Visited;
+                    return FullControl.Options.markerOptions.activeTypeColors.Visited;
                 default:
                     return Color.Empty;
             }

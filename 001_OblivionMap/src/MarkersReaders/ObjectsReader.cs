@@ -34,11 +34,11 @@ namespace MarkersReaders
         }
         public static string DataPath(string ObjectName)
         {
-            return Path.Combine(Application.StartupPath, @"Data\" + ObjectName + ".xml");
+            return Path.Combine(DataFolder(), ObjectName + ".xml");
         }
         public static string ImagePath(string ObjectName)
         {
-            return Path.Combine(Application.StartupPath, @"Data\" + ObjectName + ".jpg");
+            return Path.Combine(DataFolder(), ObjectName + ".jpg");
         }
         private void SetMarkerControlProperty(OblivionMap.MarkerControl MarkerControl, string pname, string pvalue)
         {
