@@ -257,6 +257,9 @@ namespace OblivionMap
 
         private void tabControl1_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // A page is selected while CreateNewMapControl adds it, before its tag is set; it is
+            // made current once it is built.
+            if (tabControl1.SelectedTab.Tag == null) return;
             ShowMap((string)tabControl1.SelectedTab.Tag, EventArgs.Empty);
         }
 

@@ -75,6 +75,8 @@ namespace OblivionMap
             this.pictureBrowserControl1 = new CaldeLor.PictureBrowserControl();
             this.dockPanel1 = new CaldeLor.DockPanelControl();
             this.dockTextPanel1 = new CaldeLor.DockTextPanelControl();
+            this.dtpObjectTypes = new CaldeLor.DockTextPanelControl();
+            this.markerTypesFilterControl1 = new OblivionMap.MarkerTypesFilterControl();
             this.searchControl1 = new OblivionMap.SearchMarkerControl();
             this.dockTextPanelControl1 = new CaldeLor.DockTextPanelControl();
             this.markerPhotosControl1 = new OblivionMap.MarkerPhotosControl();
@@ -91,6 +93,8 @@ namespace OblivionMap
             this.dockPanel1.SuspendLayout();
             this.dockTextPanel1.MainPanel.SuspendLayout();
             this.dockTextPanel1.SuspendLayout();
+            this.dtpObjectTypes.MainPanel.SuspendLayout();
+            this.dtpObjectTypes.SuspendLayout();
             this.dockTextPanelControl1.MainPanel.SuspendLayout();
             this.dockTextPanelControl1.SuspendLayout();
             this.dtpEditMarker.MainPanel.SuspendLayout();
@@ -238,6 +242,11 @@ namespace OblivionMap
             this.lblPercent.Text = "100%";
             this.lblPercent.TextAlign = ContentAlignment.MiddleCenter;
             // 
+            // saveFileDialog1
+            // 
+            this.saveFileDialog1.DefaultExt = "png";
+            this.saveFileDialog1.Filter = "Изображение PNG (*.png)|*.png";
+            // 
             // toolStrip1
             // 
             this.toolStrip1.ContextMenuStrip = this.cntxmnObjectTypes;
@@ -321,6 +330,7 @@ namespace OblivionMap
             // dockPanel1.MainPanel
             // 
             this.dockPanel1.MainPanel.AutoScroll = true;
+            this.dockPanel1.MainPanel.Controls.Add(this.dtpObjectTypes);
             this.dockPanel1.MainPanel.Controls.Add(this.dockTextPanel1);
             this.dockPanel1.MainPanel.Controls.Add(this.dockTextPanelControl1);
             this.dockPanel1.MainPanel.Controls.Add(this.dtpEditMarker);
@@ -367,6 +377,37 @@ namespace OblivionMap
             this.searchControl1.Name = "searchControl1";
             this.searchControl1.Size = new System.Drawing.Size(193, 0);
             this.searchControl1.TabIndex = 0;
+            // 
+            // dtpObjectTypes
+            // 
+            this.dtpObjectTypes.Cursor = Cursors.Default;
+            this.dtpObjectTypes.Dock = DockStyle.Top;
+            this.dtpObjectTypes.Expanded = false;
+            this.dtpObjectTypes.Location = new System.Drawing.Point(0, 752);
+            // 
+            // dtpObjectTypes.MainPanel
+            // 
+            this.dtpObjectTypes.MainPanel.BorderStyle = BorderStyle.FixedSingle;
+            this.dtpObjectTypes.MainPanel.Controls.Add(this.markerTypesFilterControl1);
+            this.dtpObjectTypes.MainPanel.Dock = DockStyle.Fill;
+            this.dtpObjectTypes.MainPanel.Location = new System.Drawing.Point(0, 23);
+            this.dtpObjectTypes.MainPanel.Name = "DockTextPanelControl";
+            this.dtpObjectTypes.MainPanel.Size = new System.Drawing.Size(195, 0);
+            this.dtpObjectTypes.MainPanel.TabIndex = 1;
+            this.dtpObjectTypes.Name = "dtpObjectTypes";
+            this.dtpObjectTypes.OriginalSize = new System.Drawing.Size(195, 330);
+            this.dtpObjectTypes.Padding = new Padding(0, 0, 0, 2);
+            this.dtpObjectTypes.Size = new System.Drawing.Size(195, 25);
+            this.dtpObjectTypes.TabIndex = 8;
+            this.dtpObjectTypes.TextCaption = "Типы маркеров";
+            // 
+            // markerTypesFilterControl1
+            // 
+            this.markerTypesFilterControl1.Dock = DockStyle.Fill;
+            this.markerTypesFilterControl1.Location = new System.Drawing.Point(0, 0);
+            this.markerTypesFilterControl1.Name = "markerTypesFilterControl1";
+            this.markerTypesFilterControl1.Size = new System.Drawing.Size(193, 0);
+            this.markerTypesFilterControl1.TabIndex = 0;
             // 
             // dockTextPanelControl1
             // 
@@ -484,6 +525,8 @@ namespace OblivionMap
             this.dockPanel1.ResumeLayout(false);
             this.dockTextPanel1.MainPanel.ResumeLayout(false);
             this.dockTextPanel1.ResumeLayout(false);
+            this.dtpObjectTypes.MainPanel.ResumeLayout(false);
+            this.dtpObjectTypes.ResumeLayout(false);
             this.dockTextPanelControl1.MainPanel.ResumeLayout(false);
             this.dockTextPanelControl1.ResumeLayout(false);
             this.dtpEditMarker.MainPanel.ResumeLayout(false);
@@ -502,6 +545,8 @@ namespace OblivionMap
         private CaldeLor.DockTextPanelControl dockTextPanel1;
         private CaldeLor.DockTextPanelControl dtpEditMarker;
         private CaldeLor.DockTextPanelControl dtpLittleMap;
+        private CaldeLor.DockTextPanelControl dtpObjectTypes;
+        private OblivionMap.MarkerTypesFilterControl markerTypesFilterControl1;
         private System.Windows.Forms.ImageList imglstIcons;
         private OblivionMap.LittleMapControl littleMapControl1;
         public CaldeLor.PictureBrowserControl pictureBrowserControl1;

@@ -115,7 +115,9 @@ namespace OblivionMap
 				// Zoom goes before the scroll position, since the scroll range depends on the
 				// zoomed size.
 				this.ZoomPercent = m_MapOptions.ZoomPercent;
-				this.pictureBrowserControl1.AutoScrollPosition = m_MapOptions.Location;
+				// Location holds the negative offsets that AutoScrollPosition reads; the setter
+				// takes positive ones.
+				this.pictureBrowserControl1.AutoScrollPosition = new Point(-m_MapOptions.Location.X, -m_MapOptions.Location.Y);
 			}
 		}
 
@@ -485,6 +487,7 @@ namespace OblivionMap
 
 			// в searchControl1 переопределяем обработчки события изменения выбранной строки
 			searchControl1.DoChangeMarkerControlControl += new EventHandler(this.ChangeFocusedMarkerControlControl);
+			markerTypesFilterControl1.EventCheckedObjectTypeChanged = new EventHandler(this.CheckedTypesChanged);
 
 			this.pictureBrowserControl1.VisibleImageChanged += new EventHandler(this.pictureBrowserControl1_VisibleImageChanged);
 			this.pictureBrowserControl1.ZoomPercentChanged += new EventHandler(this.pictureBrowserControl1_ZoomPercentChanged);
@@ -502,6 +505,8 @@ namespace OblivionMap
 		{
 			imglstIcons = IconsList;
 			searchControl1.IconsList = imglstIcons;
+			markerTypesFilterControl1.IconsList = imglstIcons;
+			markerTypesFilterControl1.FillObjectTypesList();
 			int k = 0;
 			foreach (Image im in imglstIcons.Images)
 			{
@@ -644,7 +649,17 @@ namespace OblivionMap
 		{
 			if (saveFileDialog1.ShowDialog() == DialogResult.OK)
 			{
+				SaveMapImage(saveFileDialog1.FileName);
 			}
+		}
+
+		/// <summary>
+		/// Writes the view as drawn, with its markers, to a PNG file.
+		/// </summary>
+		public void SaveMapImage(string FileName)
+		{
+			ReDrawMap();
+			NewImg.Save(FileName, System.Drawing.Imaging.ImageFormat.Png);
 		}
 
 		private void toolStripButton2_Click(object sender, EventArgs e)

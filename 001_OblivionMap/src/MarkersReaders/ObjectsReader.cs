@@ -84,7 +84,7 @@ namespace MarkersReaders
                     MarkerControl.XPercent = double.Parse(pvalue);
                     break;
                 case "y":
-                    pvalue = pvalue.Replace(@",", System.Globalization.NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator);
+                    pvalue = pvalue.Replace(@".", System.Globalization.NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator);
                     MarkerControl.YPercent = double.Parse(pvalue);
                     break;
                 case "type":
