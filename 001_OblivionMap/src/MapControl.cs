@@ -427,7 +427,8 @@ namespace OblivionMap
 			foreach (ToolStripItem tsi in toolStrip1.Items)
 			{
 				ToolStripButton tsb = tsi as ToolStripButton;
-				if (tsb != null)
+				// State buttons have no Tag and are left as they are.
+				if (tsb != null && tsb.Tag != null)
 				{
 					switch (CheckType)
 					{
@@ -658,6 +659,8 @@ namespace OblivionMap
 		/// </summary>
 		public void SaveMapImage(string FileName)
 		{
+			// A fresh clone, so the image has the view's current size.
+			NewImg = null;
 			ReDrawMap();
 			NewImg.Save(FileName, System.Drawing.Imaging.ImageFormat.Png);
 		}

@@ -38,12 +38,10 @@ namespace OblivionMap
             {
                 node.Checked = IsCheck;
              
-                // Add does not check for duplicates, so checking all while some are already
-                // checked leaves repeated types in the list; Remove drops one copy only.
+                // Removed first, so a type already in the list is not added twice.
+                m_checkedTypes.Remove((MarkerIconType)node.Tag);
                 if (IsCheck)
                     m_checkedTypes.Add((MarkerIconType)node.Tag);
-                else
-                    m_checkedTypes.Remove((MarkerIconType)node.Tag);
             }
 
             // Raised without a null check, so a handler must be attached before this runs.
