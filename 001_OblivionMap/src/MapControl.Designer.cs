@@ -27,6 +27,8 @@ namespace OblivionMap
             
             LoadMapImage();
             FillObjects();
+            // Starts with the types the type list checks (all); saved map options replace them.
+            CheckedTypes = markerTypesFilterControl1.CheckedTypes;
             ReDrawMap();
             this.Visible = true;
         }

@@ -85,6 +85,7 @@ namespace OblivionMap.Tests
             TabControl tabs = Get<TabControl>(full, "tabControl1");
             Assert.Equal(2, MapControls(full).Count);
             Assert.Equal("GateB", tabs.SelectedTab.Tag);
+            Assert.All(MapControls(full)[1].Objects, m => Assert.True(m.MarkerVisible));
 
             ToolStripMenuItem close = Get<ToolStripMenuItem>(full, "закрытьToolStripMenuItem");
             close.PerformClick();

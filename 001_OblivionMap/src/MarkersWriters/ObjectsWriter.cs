@@ -36,7 +36,7 @@ namespace MarkersWriters
         private static void AddElement(XmlElement Parent, string Name, string Value)
         {
             XmlElement xElement = Parent.OwnerDocument.CreateElement(Name);
-            xElement.InnerText = Value ?? "";
+            if (!string.IsNullOrEmpty(Value)) xElement.InnerText = Value;
             Parent.AppendChild(xElement);
         }
     }
