@@ -272,10 +272,10 @@ namespace OblivionMap
 					{
 						CurrentMarkerControlControl = mc;
 						// The marker's pixel position is AutoScrollMinSize times its fraction,
-						// less one visible width, clamped at 0. For example, 4000 * 0.5 - 600
-						// gives a horizontal scroll of 1400.
-						this.pictureBrowserControl1.HorizontalScroll.Value = Math.Max((Int32)(this.pictureBrowserControl1.AutoScrollMinSize.Width * mc.XPercent - this.pictureBrowserControl1.VisibleImageSize.Width),0);
-						this.pictureBrowserControl1.VerticalScroll.Value = Math.Max((Int32)(this.pictureBrowserControl1.AutoScrollMinSize.Height * mc.YPercent - this.pictureBrowserControl1.VisibleImageSize.Height),0);
+						// less half the view, clamped at 0, so the marker lands in the middle of
+						// the view. For example, 4000 * 0.5 - 600 / 2 gives a horizontal scroll of 1700.
+						this.pictureBrowserControl1.HorizontalScroll.Value = Math.Max((Int32)(this.pictureBrowserControl1.AutoScrollMinSize.Width * mc.XPercent - this.pictureBrowserControl1.VisibleAreaSize.Width / 2),0);
+						this.pictureBrowserControl1.VerticalScroll.Value = Math.Max((Int32)(this.pictureBrowserControl1.AutoScrollMinSize.Height * mc.YPercent - this.pictureBrowserControl1.VisibleAreaSize.Height / 2),0);
 						// AutoScrollPosition reads back as negative offsets but is set with
 						// positive ones, so negating re-applies the current offset moved back one
 						// pixel. For example, a read of (-1400, -300) sets (1399, 299).

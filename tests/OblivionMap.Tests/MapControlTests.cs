@@ -159,7 +159,7 @@ namespace OblivionMap.Tests
         public void SearchFiltersVisibleMarkersAndDoubleClickSelectsAndScrolls()
         {
             MapControl map = Open("Search");
-            map.ZoomPercent = 300;
+            map.FindForm().ClientSize = new Size(500, 450);
             SearchMarkerControl search = Get<SearchMarkerControl>(map, "searchControl1");
             Get<TextBox>(search, "txtSearch").Text = "AMM";
             Assert.Equal(new[] { "Gamma [Руины форта]" }, SearchLeaves(map));
@@ -169,6 +169,7 @@ namespace OblivionMap.Tests
             Call(tree, "OnDoubleClick", EventArgs.Empty);
             Assert.Same(Marker(map, "Gamma"), Get<MarkerEditControl>(map, "MarkerControlEditControl1").MarkerControlControl);
             Assert.True(map.pictureBrowserControl1.AutoScrollPosition.X < 0);
+            Assert.True(new Rectangle(Point.Empty, map.pictureBrowserControl1.VisibleAreaSize).Contains(Marker(map, "Gamma").MarkerLocation));
         }
 
         [Fact]
