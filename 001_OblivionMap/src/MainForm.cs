@@ -110,6 +110,7 @@ namespace OblivionMap
         {
             AboutForm aboutFrm = new AboutForm();
             aboutFrm.ShowDialog();
+            aboutFrm.Dispose();
         }
 
 

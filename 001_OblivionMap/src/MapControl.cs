@@ -251,9 +251,8 @@ namespace OblivionMap
 		{
 			foreach (MarkerControl mc in m_MarkerControlControls)
 			{
-				// The first marker in list order that has a checked type and contains the point
-				// wins.
-				if (IsTypeChecked(mc.ObjectType) && mc.IsPointInThis(pt))
+				// The first marker in list order that is shown and contains the point wins.
+				if (IsMapObjectCanVisibled(mc) && mc.IsPointInThis(pt))
 				{
 					return mc;
 				}
@@ -329,8 +328,8 @@ namespace OblivionMap
 		void mc_ObjectTypeChanged(object sender, EventArgs e)
 		{
 			MarkerControl mc = (MarkerControl)sender;
-			// Only the icon-type filter is applied here.
-			mc.MarkerVisible = IsTypeChecked(mc.ObjectType);
+			// Both the icon-type and the state filters apply, as in SetVisibleForObjects.
+			mc.MarkerVisible = IsMapObjectCanVisibled(mc);
 			searchControl1.MarkerControlControls = m_MarkerControlControls;
 			ReDrawMap();
 		}
@@ -383,14 +382,18 @@ namespace OblivionMap
 			{
 				// The first call clones the visible view. Later calls paint the view back over the
 				// cached copy, wiping markers drawn before. VisibleImageChanged nulls NewImg so a
-				// new view is cloned fresh.
-				if (NewImg == null)
+				// new view is cloned fresh. Each read of VisibleImage makes a new bitmap, released
+				// once used.
+				using (Image visibleImage = pictureBrowserControl1.VisibleImage)
 				{
-					NewImg = (Image)pictureBrowserControl1.VisibleImage.Clone();
-				}
-				else
-				{
-					Graphics.FromImage(NewImg).DrawImage(pictureBrowserControl1.VisibleImage, 0, 0);
+					if (NewImg == null)
+					{
+						NewImg = (Image)visibleImage.Clone();
+					}
+					else
+					{
+						using (Graphics newImgGr = Graphics.FromImage(NewImg)) newImgGr.DrawImage(visibleImage, 0, 0);
+					}
 				}
 				gr = Graphics.FromImage(NewImg);
 			}
@@ -411,6 +414,7 @@ namespace OblivionMap
 			{
 				CurrentMarkerControlControl.DrawObjectControl(gr, pictureBrowserControl1.CurrentImageSize, pictureBrowserControl1.srcRect, pictureBrowserControl1.ZoomPercent);
 			}
+			gr.Dispose();
 			pictureBrowserControl1.VisibleImage = NewImg;
 		}
 

@@ -192,10 +192,11 @@ namespace OblivionMap
                     regColor = FullControl.Options.markerOptions.activeTypeColors.Active;
                     break;
             }
-            gr.DrawString(this.Caption,
-                          this.m_CaptionFont,
-                          new SolidBrush(regColor), 
-                          rect);
+            using (SolidBrush captionBrush = new SolidBrush(regColor))
+                gr.DrawString(this.Caption,
+                              this.m_CaptionFont,
+                              captionBrush, 
+                              rect);
         }
         public void DrawObjectControl(Graphics gr, Size ParentImageSize, Rectangle VisibleArea,int ZoomPercent)
         {
@@ -216,7 +217,9 @@ namespace OblivionMap
             gr.DrawImage(this.Icon, rect);
             // Unvisited maps to Color.Empty, whose alpha is 0, so those markers get no visible
             // border.
-            gr.DrawRectangle(new Pen(new SolidBrush(GetColorByActiveType(this.ActiveType)),2), rect);
+            using (SolidBrush borderBrush = new SolidBrush(GetColorByActiveType(this.ActiveType)))
+            using (Pen borderPen = new Pen(borderBrush, 2))
+                gr.DrawRectangle(borderPen, rect);
             DrawCaption(gr);
         }
         public string GetToolTip()
@@ -266,8 +269,10 @@ namespace OblivionMap
             // Draws a yellow frame on the working copy of the icon. It shows on the next map
             // redraw.
             Rectangle rect = new Rectangle(new Point(0, 0), this.m_Icon.Size);
-            Graphics gr = Graphics.FromImage(this.m_Icon);
-            gr.DrawRectangle(new Pen(new SolidBrush(Color.Yellow), 2), rect);
+            using (Graphics gr = Graphics.FromImage(this.m_Icon))
+            using (SolidBrush frameBrush = new SolidBrush(Color.Yellow))
+            using (Pen framePen = new Pen(frameBrush, 2))
+                gr.DrawRectangle(framePen, rect);
         }
         public void ShowToolTip(IWin32Window window, Point point)
         {
@@ -276,8 +281,9 @@ namespace OblivionMap
         }        
         public void UnSelectThis()
         {
-            // Restores the icon from the original, discarding the frame, then redraws the whole
-            // map. Needs ToMapControl to have run first.
+            // Restores the icon from the original, releasing the framed copy, then redraws the
+            // whole map. Needs ToMapControl to have run first.
+            this.m_Icon.Dispose();
             this.m_Icon = (Image)this.m_OriginalIcon.Clone();
             Rectangle rect = new Rectangle(MarkerLocation, this.Size);
             this.ParentMapControl.ReDrawMap();

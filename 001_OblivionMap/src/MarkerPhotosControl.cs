@@ -32,6 +32,8 @@ namespace OblivionMap
 
                 m_MarkerControl = value;
 
+                // The shown photo is released with its file; ErrorImage is shared and kept.
+                if (pictureBox1.Image != null && pictureBox1.Image != pictureBox1.ErrorImage) pictureBox1.Image.Dispose();
                 pictureBox1.Image = null;
                 lblNoImage.Visible = true;
 
@@ -77,6 +79,8 @@ namespace OblivionMap
 
             toolTip1.SetToolTip(pictureBox1, m_MarkerControl.PhotoLinks[photoIndex]);
 
+            // The photo shown before is released, since Image.FromFile keeps its file locked.
+            if (pictureBox1.Image != null && pictureBox1.Image != pictureBox1.ErrorImage) pictureBox1.Image.Dispose();
             if (!File.Exists(m_MarkerControl.PhotoLinks[photoIndex]))
             {
                 // A missing file shows ErrorImage and keeps the path in the tooltip.
@@ -143,8 +147,8 @@ namespace OblivionMap
 
             string selectedFilePath = m_AddMarkerPhotoForm.SelectedFilePath;
 
-            // If the copy fails, for example because a file with that name already exists,
-            // selectedFilePath still points at the Images target, which may not exist.
+            // If the copy fails, for example because a file with that name already exists, no link
+            // is added.
             if (m_AddMarkerPhotoForm.IsNeedCopyFile)
             {
                 try
@@ -157,6 +161,7 @@ namespace OblivionMap
                 catch (Exception ex)
                 {
                     MessageBox.Show("Ошибка копирования файла" + Environment.NewLine + ex.Message);
+                    return;
                 }
             }
 

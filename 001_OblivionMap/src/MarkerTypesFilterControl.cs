@@ -51,8 +51,9 @@ namespace OblivionMap
 
         private void chkbxAll_CheckedChanged(object sender, EventArgs e)
         {
-            // Forced back to checked so the box acts as a button; the re-raised CheckedChanged
-            // does nothing visible because the value no longer changes.
+            // Forced back to checked so the box acts as a button; the CheckedChanged that this
+            // raises again returns at once, so the batch runs once.
+            if (this.chkbxAll.Checked) return;
             this.chkbxAll.Checked = true;
             CheckUncheckAllTypes(true);           
         }
@@ -60,6 +61,7 @@ namespace OblivionMap
         private void chkbxUnCheckAll_CheckedChanged(object sender, EventArgs e)
         {
             // Kept unchecked for the same button-like behaviour as the check-all box.
+            if (!this.chkbxUnCheckAll.Checked) return;
             this.chkbxUnCheckAll.Checked = false;
             CheckUncheckAllTypes(false);
         }

@@ -223,6 +223,8 @@ namespace OblivionMap
             catch
             {
                 MessageBox.Show("Ошибка загрузки настроек.");
+                // A settings file that cannot be read gives the defaults, as a missing one does.
+                DefaultOptions();
             }
         }
 

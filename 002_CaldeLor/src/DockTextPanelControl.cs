@@ -34,9 +34,12 @@ public class DockTextPanelControl: ContainerControl
     private void Collapse()
     {
         // The flag is cleared before resizing so that the SizeChanged this raises re-applies the
-        // collapse instead of recording the collapsed size as OriginalSize.
+        // collapse instead of recording the collapsed size as OriginalSize. That second call
+        // finds the minimum already cleared and keeps the one saved for Expand.
+        if(m_Expanded) {
+            MinSize = this.MinimumSize;
+        }
         m_Expanded       = false;
-        MinSize          = this.MinimumSize;
         this.MinimumSize = Size.Empty;
         // Collapsed height is the caption button plus vertical padding. With the designer values
         // this is 23+0+2=25.

@@ -125,10 +125,10 @@ namespace CaldeLor
    get {
     if (m_pOriginalImage==null) return null;
     // Each read allocates a new bitmap the size of the control, scaled from the visible source
-    // rectangle, and replaces the work image.
+    // rectangle, and replaces the work image. The reader owns the bitmap and releases it.
     m_pWorkImage = new Bitmap(destRect.Width,destRect.Height);
-    Graphics g=Graphics.FromImage(m_pWorkImage);
-    g.DrawImage(m_pOriginalImage,new Rectangle(0,0,destRect.Width,destRect.Height),srcRect,GraphicsUnit.Pixel);
+    using (Graphics g=Graphics.FromImage(m_pWorkImage))
+     g.DrawImage(m_pOriginalImage,new Rectangle(0,0,destRect.Width,destRect.Height),srcRect,GraphicsUnit.Pixel);
     return m_pWorkImage;
    }
    set {
@@ -170,6 +170,7 @@ namespace CaldeLor
   public void RepaintCurrentImage() {
    m_ImageGraphics=this.CreateGraphics();
    m_ImageGraphics.DrawImage(m_pWorkImage,destRect);
+   m_ImageGraphics.Dispose();
   }
 
   private void panel1_Paint(object sender, PaintEventArgs e) {
@@ -260,7 +261,7 @@ namespace CaldeLor
   
   public Form1() {
    InitializeComponent();
-   pictureBrowserControl1.ImagePath=@"C:\INstall\!MyUtils\Oblivion\OblivionMapNew\OblivionMapNew\bin\Debug\Data\Cyrodiil.jpg";
+   pictureBrowserControl1.ImagePath=System.IO.Path.Combine(Application.StartupPath,"Data","Cyrodiil.jpg");
    }
 
    private System.ComponentModel.IContainer components = null;

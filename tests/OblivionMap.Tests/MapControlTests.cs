@@ -90,6 +90,12 @@ namespace OblivionMap.Tests
             Call(littleMap, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, littleMap.Width / 2, littleMap.Height / 2, 0));
             Point centre = new Point(littleMap.Width / 2 * 1800 / littleMap.Width - view.Width / 2, littleMap.Height / 2 * 1200 / littleMap.Height - view.Height / 2);
             Assert.Equal(new Point(-centre.X, -centre.Y), view.AutoScrollPosition);
+
+            // The library's own picture form opens the map beside the exe.
+            using (CaldeLor.Form1 form1 = new CaldeLor.Form1())
+            {
+                Assert.NotNull(Get<CaldeLor.PictureBrowserControl>(form1, "pictureBrowserControl1").OriginalImage);
+            }
         }
 
         [Fact]
@@ -124,7 +130,11 @@ namespace OblivionMap.Tests
             Assert.False(TypeButton(map, MarkerIconType.Cave).Checked);
             Assert.DoesNotContain(SearchLeaves(map), t => t.StartsWith("Beta"));
 
+            int raised = 0;
+            EventHandler changed = list.EventCheckedObjectTypeChanged;
+            list.EventCheckedObjectTypeChanged = (s, e) => { raised++; changed(s, e); };
             Get<CheckBox>(list, "chkbxAll").Checked = false;
+            Assert.Equal(1, raised);
             Assert.True(Marker(map, "Beta").MarkerVisible);
             Assert.True(TypeButton(map, MarkerIconType.Cave).Checked);
 

@@ -43,10 +43,24 @@ namespace OblivionMap.Tests
             Assert.Equal(new[] { copy }, alpha.PhotoLinks);
             Assert.True(File.Exists(copy));
 
+            // A copy that fails (the name is taken in Images/) is reported and adds no link.
+            OnNextDialog(f =>
+            {
+                OnNextDialog(message => message.DialogResult = DialogResult.OK, f);
+                Get<TextBox>(f, "txtFilePath").Text = first;
+                Get<CheckBox>(f, "chkbxCopyFile").Checked = true;
+                Get<Button>(f, "btnOK").PerformClick();
+            });
+            Get<ToolStripButton>(photos, "tsbAddPhoto").PerformClick();
+            Assert.Equal(new[] { copy }, alpha.PhotoLinks);
+
             AddPhoto(photos, second, false);
             Assert.Equal("2/2", info.Text);
+            Image shown = Get<PictureBox>(photos, "pictureBox1").Image;
             Get<ToolStripButton>(photos, "tsbPrevPhoto").PerformClick();
             Assert.Equal("1/2", info.Text);
+            // The photo shown before is released, with its file.
+            Assert.Throws<ArgumentException>(() => shown.Width);
 
             OnNextDialog(f => f.DialogResult = DialogResult.Yes);
             Get<ToolStripButton>(photos, "tsbDelPhoto").PerformClick();
@@ -88,10 +102,12 @@ namespace OblivionMap.Tests
             Get<Button>(dock, "btn").PerformClick();
             Assert.Equal(width, dock.Width);
 
+            panel.MinimumSize = new Size(0, 100);
             Get<Button>(panel, "btn").PerformClick();
             Assert.Equal(25, panel.Height);
             Get<Button>(panel, "btn").PerformClick();
             Assert.Equal(height, panel.Height);
+            Assert.Equal(new Size(0, 100), panel.MinimumSize);
             form.Dispose();
         }
 

@@ -26,6 +26,15 @@ namespace OblivionMap.Tests
             Assert.Equal("Cyrodiil", maps[0].ObjectName);
             Assert.Equal(doc.DocumentElement.SelectNodes("marker").Count, maps[0].Objects.Count);
             form.Dispose();
+
+            // A settings file that is not well-formed is reported and gives the defaults too.
+            File.WriteAllText(Options.OptionsFilePath(), "<Options><AppOptions>");
+            FullControl.Options = null;
+            OnNextDialog(message => message.DialogResult = DialogResult.OK);
+            form = new MainForm();
+            Assert.Equal("Cyrodiil", MapControls(Get<FullControl>(form, "fullControl1"))[0].ObjectName);
+            form.Dispose();
+            File.Delete(Options.OptionsFilePath());
         }
 
         [Fact]
