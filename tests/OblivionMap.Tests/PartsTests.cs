@@ -44,14 +44,16 @@ namespace OblivionMap.Tests
             Assert.True(File.Exists(copy));
 
             // A copy that fails (the name is taken in Images/) is reported and adds no link.
+            System.Windows.Forms.Timer copyError = null;
             OnNextDialog(f =>
             {
-                OnNextDialog(message => message.DialogResult = DialogResult.OK, f);
+                copyError = OnNextDialog(message => message.DialogResult = DialogResult.OK, f);
                 Get<TextBox>(f, "txtFilePath").Text = first;
                 Get<CheckBox>(f, "chkbxCopyFile").Checked = true;
                 Get<Button>(f, "btnOK").PerformClick();
             });
             Get<ToolStripButton>(photos, "tsbAddPhoto").PerformClick();
+            copyError.Stop();
             Assert.Equal(new[] { copy }, alpha.PhotoLinks);
 
             AddPhoto(photos, second, false);

@@ -30,8 +30,11 @@ namespace OblivionMap.Tests
             // A settings file that is not well-formed is reported and gives the defaults too.
             File.WriteAllText(Options.OptionsFilePath(), "<Options><AppOptions>");
             FullControl.Options = null;
-            OnNextDialog(message => message.DialogResult = DialogResult.OK);
+            // With other tests' forms still open, Mono's message box may close by itself, so the
+            // answer is stopped once the form is built.
+            Timer answer = OnNextDialog(message => message.DialogResult = DialogResult.OK);
             form = new MainForm();
+            answer.Stop();
             Assert.Equal("Cyrodiil", MapControls(Get<FullControl>(form, "fullControl1"))[0].ObjectName);
             form.Dispose();
             File.Delete(Options.OptionsFilePath());

@@ -116,7 +116,7 @@ namespace OblivionMap.Tests
         /// <summary>
         /// Runs answer on the next modal dialog that opens, from inside its message loop.
         /// </summary>
-        public static void OnNextDialog(Action<Form> answer, Form except = null)
+        public static Timer OnNextDialog(Action<Form> answer, Form except = null)
         {
             Timer timer = new Timer();
             timer.Interval = 100;
@@ -133,6 +133,7 @@ namespace OblivionMap.Tests
                 }
             };
             timer.Start();
+            return timer;
         }
     }
 }
