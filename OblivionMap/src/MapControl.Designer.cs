@@ -83,7 +83,7 @@ namespace OblivionMap
             this.dockTextPanelControl1 = new CaldeLor.DockTextPanelControl();
             this.markerPhotosControl1 = new OblivionMap.MarkerPhotosControl();
             this.dtpEditMarker = new CaldeLor.DockTextPanelControl();
-            this.MarkerControlEditControl1 = new OblivionMap.MarkerEditControl();
+            this.markerEditControl1 = new OblivionMap.MarkerEditControl();
             this.dtpLittleMap = new CaldeLor.DockTextPanelControl();
             this.littleMapControl1 = new OblivionMap.LittleMapControl();
             this.contextMenuStrip1.SuspendLayout();
@@ -375,7 +375,7 @@ namespace OblivionMap
             // 
             this.searchControl1.Dock = DockStyle.Fill;
             this.searchControl1.Location = new System.Drawing.Point(0, 0);
-            this.searchControl1.MarkerControlControls = null;
+            this.searchControl1.MarkerControls = null;
             this.searchControl1.Name = "searchControl1";
             this.searchControl1.Size = new System.Drawing.Size(193, 0);
             this.searchControl1.TabIndex = 0;
@@ -451,7 +451,7 @@ namespace OblivionMap
             // dtpEditMarker.MainPanel
             // 
             this.dtpEditMarker.MainPanel.BorderStyle = BorderStyle.FixedSingle;
-            this.dtpEditMarker.MainPanel.Controls.Add(this.MarkerControlEditControl1);
+            this.dtpEditMarker.MainPanel.Controls.Add(this.markerEditControl1);
             this.dtpEditMarker.MainPanel.Dock = DockStyle.Fill;
             this.dtpEditMarker.MainPanel.Location = new System.Drawing.Point(0, 23);
             this.dtpEditMarker.MainPanel.Name = "DockTextPanelControl";
@@ -464,15 +464,15 @@ namespace OblivionMap
             this.dtpEditMarker.TabIndex = 5;
             this.dtpEditMarker.TextCaption = "Маркер";
             // 
-            // MarkerControlEditControl1
+            // markerEditControl1
             // 
-            this.MarkerControlEditControl1.Dock = DockStyle.Fill;
-            this.MarkerControlEditControl1.Location = new System.Drawing.Point(0, 0);
-            this.MarkerControlEditControl1.MarkerControlControl = null;
-            this.MarkerControlEditControl1.MinimumSize = new System.Drawing.Size(191, 200);
-            this.MarkerControlEditControl1.Name = "MarkerControlEditControl1";
-            this.MarkerControlEditControl1.Size = new System.Drawing.Size(193, 301);
-            this.MarkerControlEditControl1.TabIndex = 0;
+            this.markerEditControl1.Dock = DockStyle.Fill;
+            this.markerEditControl1.Location = new System.Drawing.Point(0, 0);
+            this.markerEditControl1.MarkerControl = null;
+            this.markerEditControl1.MinimumSize = new System.Drawing.Size(191, 200);
+            this.markerEditControl1.Name = "markerEditControl1";
+            this.markerEditControl1.Size = new System.Drawing.Size(193, 301);
+            this.markerEditControl1.TabIndex = 0;
             // 
             // dtpLittleMap
             // 
@@ -561,7 +561,7 @@ namespace OblivionMap
         private System.Windows.Forms.ToolStripMenuItem выбратьВсеToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem инвертироватьВыборToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem снятьВыборСоВсехToolStripMenuItem;
-        private OblivionMap.MarkerEditControl MarkerControlEditControl1;
+        private OblivionMap.MarkerEditControl markerEditControl1;
         private System.Windows.Forms.SaveFileDialog saveFileDialog1;
         private OblivionMap.SearchMarkerControl searchControl1;
         private System.Windows.Forms.ToolStripButton tbLittleMap;

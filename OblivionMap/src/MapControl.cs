@@ -125,43 +125,43 @@ namespace OblivionMap
 		{
 			get
 			{
-				return m_MarkerControlControls;
+				return m_MarkerControls;
 			}
 			set
 			{
-				m_MarkerControlControls = value;
+				m_MarkerControls = value;
 			}
 		}
 		
 		public MouseEventArgs m_MouseEventArgs;
 
-		private MarkerControl m_CurrentMarkerControlControl;
+		private MarkerControl m_CurrentMarkerControl;
 
-		private MarkerControl CurrentMarkerControlControl
+		private MarkerControl CurrentMarkerControl
 		{
 			get
 			{
-				return m_CurrentMarkerControlControl;
+				return m_CurrentMarkerControl;
 			}
 			set
 			{
 
 
-				if (m_CurrentMarkerControlControl != value)
+				if (m_CurrentMarkerControl != value)
 				{
 					// Choosing null leaves the old marker's selection state and skips the redraw,
 					// so callers that clear the selection redraw themselves.
-					if (m_CurrentMarkerControlControl != null && value!=null)
+					if (m_CurrentMarkerControl != null && value!=null)
 					{
-						m_CurrentMarkerControlControl.UnSelectThis();
+						m_CurrentMarkerControl.UnSelectThis();
 					}
-					m_CurrentMarkerControlControl = value;
+					m_CurrentMarkerControl = value;
 
-					MarkerControlEditControl1.MarkerControlControl = m_CurrentMarkerControlControl;
-					this.markerPhotosControl1.MarkerControl = this.m_CurrentMarkerControlControl;
+					markerEditControl1.MarkerControl = m_CurrentMarkerControl;
+					this.markerPhotosControl1.MarkerControl = this.m_CurrentMarkerControl;
 					pictureBrowserControl1.VisibleImage = NewImg;
 					if (value == null) return;
-					m_CurrentMarkerControlControl.SelectThis();
+					m_CurrentMarkerControl.SelectThis();
 					ReDrawMap();
 				}
 			}
@@ -175,14 +175,14 @@ namespace OblivionMap
 		}
 		private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)
 		{
-			if (CurrentMarkerControlControl == null) return;
+			if (CurrentMarkerControl == null) return;
 			// The position comes from the last MouseDown on the map. A right-click inside the
 			// selected marker swaps the map menu for the marker's own menu.
-			if (CurrentMarkerControlControl.IsPointInThis(m_MouseEventArgs.Location))
+			if (CurrentMarkerControl.IsPointInThis(m_MouseEventArgs.Location))
 			{
 				e.Cancel = true;
 				Point pt =new Point( m_MouseEventArgs.Location.X + pictureBrowserControl1.Location.X,m_MouseEventArgs.Location.Y + pictureBrowserControl1.Location.Y );
-				CurrentMarkerControlControl.contextMenuStrip1.Show(CurrentMarkerControlControl, new Point(0, 0));
+				CurrentMarkerControl.contextMenuStrip1.Show(CurrentMarkerControl, new Point(0, 0));
 			}
 		}
 
@@ -242,14 +242,14 @@ namespace OblivionMap
 
 		private void pictureBox1_MouseClick(object sender, MouseEventArgs e)
 		{
-			MarkerControl mapObj = GetMarkerControlControlPyPoint(e.Location);
+			MarkerControl mapObj = GetMarkerControlByPoint(e.Location);
 			if (mapObj == null) return;
-			CurrentMarkerControlControl = mapObj;
+			CurrentMarkerControl = mapObj;
 		}
 
-		private MarkerControl GetMarkerControlControlPyPoint(Point pt)
+		private MarkerControl GetMarkerControlByPoint(Point pt)
 		{
-			foreach (MarkerControl mc in m_MarkerControlControls)
+			foreach (MarkerControl mc in m_MarkerControls)
 			{
 				// The first marker in list order that is shown and contains the point wins.
 				if (IsMapObjectCanVisibled(mc) && mc.IsPointInThis(pt))
@@ -260,16 +260,16 @@ namespace OblivionMap
 			return null;
 		}
 
-		private void ChangeFocusedMarkerControlControl(object sender, EventArgs e)
+		private void ChangeFocusedMarkerControl(object sender, EventArgs e)
 		{
 			MarkerControl mapObj = sender as MarkerControl;
 			if (mapObj != null)
 			{
-				foreach (MarkerControl mc in m_MarkerControlControls)
+				foreach (MarkerControl mc in m_MarkerControls)
 				{
 					if ( mc == mapObj )
 					{
-						CurrentMarkerControlControl = mc;
+						CurrentMarkerControl = mc;
 						// The marker's pixel position is AutoScrollMinSize times its fraction,
 						// less half the view, clamped at 0, so the marker lands in the middle of
 						// the view. For example, 4000 * 0.5 - 600 / 2 gives a horizontal scroll of 1700.
@@ -316,7 +316,7 @@ namespace OblivionMap
 			this.pictureBrowserControl1.ScrollChanged(null, EventArgs.Empty);
 		}
 
-		private void MarkerControlEditControl_ObjectChanged(object sender, EventArgs e)
+		private void markerEditControl1_ObjectChanged(object sender, EventArgs e)
 		{
 			SaveObjects();
 		}
@@ -330,7 +330,7 @@ namespace OblivionMap
 			MarkerControl mc = (MarkerControl)sender;
 			// Both the icon-type and the state filters apply, as in SetVisibleForObjects.
 			mc.MarkerVisible = IsMapObjectCanVisibled(mc);
-			searchControl1.MarkerControlControls = m_MarkerControlControls;
+			searchControl1.MarkerControls = m_MarkerControls;
 			ReDrawMap();
 		}
 
@@ -342,11 +342,11 @@ namespace OblivionMap
 
 		private void mc_ObjectDelete(object sender, EventArgs e)
 		{
-			MarkerControlEditControl1.ClearData();
-			CurrentMarkerControlControl = null;
+			markerEditControl1.ClearData();
+			CurrentMarkerControl = null;
 			// sender must be in the list. Otherwise IndexOf gives -1 and RemoveAt throws.
-			m_MarkerControlControls.RemoveAt(m_MarkerControlControls.IndexOf((MarkerControl)sender));
-			searchControl1.MarkerControlControls = m_MarkerControlControls;
+			m_MarkerControls.RemoveAt(m_MarkerControls.IndexOf((MarkerControl)sender));
+			searchControl1.MarkerControls = m_MarkerControls;
 			
 			// Forces a fresh clone so the removed marker's pixels do not remain.
 			NewImg =null;
@@ -366,9 +366,9 @@ namespace OblivionMap
 			}
 		}
 
-		private List<MarkerControl> m_MarkerControlControls;
+		private List<MarkerControl> m_MarkerControls;
 
-		void MarkerControlEditControl1_ObjectChangedNeedRepaint(object sender, EventArgs e)
+		void markerEditControl1_ObjectChangedNeedRepaint(object sender, EventArgs e)
 		{
 			ReDrawMap();
 		}
@@ -376,7 +376,7 @@ namespace OblivionMap
 		public void ReDrawMap()
 		{
 			// Redraws requested before FillObjects builds the list do nothing.
-			if (m_MarkerControlControls == null) return;
+			if (m_MarkerControls == null) return;
 			Graphics gr;
 			try
 			{
@@ -402,17 +402,17 @@ namespace OblivionMap
 				// Any failure in cloning or getting a Graphics is reported as a bad map file.
 				throw new Exception("Неверный формат файла карты");
 			}
-			foreach (MarkerControl mc in m_MarkerControlControls)
+			foreach (MarkerControl mc in m_MarkerControls)
 			{
 				// The selected marker is skipped here and drawn last, so it stays on top of the
 				// others.
-				if (!mc.MarkerVisible || mc == CurrentMarkerControlControl) continue;
+				if (!mc.MarkerVisible || mc == CurrentMarkerControl) continue;
 
 				mc.DrawObjectControl(gr, pictureBrowserControl1.CurrentImageSize, pictureBrowserControl1.srcRect, pictureBrowserControl1.ZoomPercent);
 			}
-			if (CurrentMarkerControlControl != null && CurrentMarkerControlControl.MarkerVisible)
+			if (CurrentMarkerControl != null && CurrentMarkerControl.MarkerVisible)
 			{
-				CurrentMarkerControlControl.DrawObjectControl(gr, pictureBrowserControl1.CurrentImageSize, pictureBrowserControl1.srcRect, pictureBrowserControl1.ZoomPercent);
+				CurrentMarkerControl.DrawObjectControl(gr, pictureBrowserControl1.CurrentImageSize, pictureBrowserControl1.srcRect, pictureBrowserControl1.ZoomPercent);
 			}
 			gr.Dispose();
 			pictureBrowserControl1.VisibleImage = NewImg;
@@ -456,7 +456,7 @@ namespace OblivionMap
 
 		private void SetVisibleForObjects()
 		{
-			foreach (MarkerControl mc in m_MarkerControlControls)
+			foreach (MarkerControl mc in m_MarkerControls)
 			{
 				mc.MarkerVisible = IsMapObjectCanVisibled(mc);
 			}
@@ -464,7 +464,7 @@ namespace OblivionMap
 
 		private void ShowTitles(bool IsShow)
 		{
-			foreach (MarkerControl mc in m_MarkerControlControls)
+			foreach (MarkerControl mc in m_MarkerControls)
 			{
 				mc.ShowCaption = IsShow;
 			}
@@ -486,12 +486,12 @@ namespace OblivionMap
 		{
 			dockPanel1.DockVisibleChanged += new CaldeLor.DelegateVisibleChanged(this.DockPanelVisibleChanged);
 			littleMapControl1.DoBigMapAutoScrollTo += new EventHandler(littleMap_DoBigMapAutoScrollTo);
-			MarkerControlEditControl1.ObjectChanged += new EventHandler(MarkerControlEditControl_ObjectChanged);
-			MarkerControlEditControl1.MarkerControlControl = this.CurrentMarkerControlControl;
-			MarkerControlEditControl1.ObjectChangedNeedRepaint = new EventHandler(MarkerControlEditControl1_ObjectChangedNeedRepaint);
+			markerEditControl1.ObjectChanged += new EventHandler(markerEditControl1_ObjectChanged);
+			markerEditControl1.MarkerControl = this.CurrentMarkerControl;
+			markerEditControl1.ObjectChangedNeedRepaint = new EventHandler(markerEditControl1_ObjectChangedNeedRepaint);
 
 			// в searchControl1 переопределяем обработчки события изменения выбранной строки
-			searchControl1.DoChangeMarkerControlControl += new EventHandler(this.ChangeFocusedMarkerControlControl);
+			searchControl1.DoChangeMarkerControl += new EventHandler(this.ChangeFocusedMarkerControl);
 			markerTypesFilterControl1.EventCheckedObjectTypeChanged = new EventHandler(this.CheckedTypesChanged);
 
 			this.pictureBrowserControl1.VisibleImageChanged += new EventHandler(this.pictureBrowserControl1_VisibleImageChanged);
@@ -529,7 +529,7 @@ namespace OblivionMap
 
 		private void FillObjects()
 		{
-			m_MarkerControlControls = new List<MarkerControl>();
+			m_MarkerControls = new List<MarkerControl>();
 			// The reader takes the current image size, so LoadMapImage must run first, as the
 			// constructor does.
 			MarkersReaders.ObjectsReader MapObjReader = new MarkersReaders.ObjectsReader(ObjectName, pictureBrowserControl1.CurrentImageSize);
@@ -537,22 +537,22 @@ namespace OblivionMap
 			{
 				AddMarkerControl(mc);
 			}
-			searchControl1.MarkerControlControls = m_MarkerControlControls;
+			searchControl1.MarkerControls = m_MarkerControls;
 		}
 
-		private MarkerControl AddMarkerControl(MarkerControl MarkerControl)
+		private MarkerControl AddMarkerControl(MarkerControl Marker)
 		{
 			// ObjectType must be a valid index into the icon list, or this throws.
-			Image i = imglstIcons.Images[(int)MarkerControl.ObjectType];
-			MarkerControl.ToMapControl(this, i);
+			Image i = imglstIcons.Images[(int)Marker.ObjectType];
+			Marker.ToMapControl(this, i);
 
-			MarkerControl.ObjectDelete += new EventHandler(mc_ObjectDelete);
-			MarkerControl.EventDoubleClick += new EventHandler(mc_DoubleClick);
-			MarkerControl.ObjectLocationChanged += new EventHandler(mc_ObjectLocationChanged);
-			MarkerControl.ObjectTypeChanged += new EventHandler(mc_ObjectTypeChanged);
+			Marker.ObjectDelete += new EventHandler(mc_ObjectDelete);
+			Marker.EventDoubleClick += new EventHandler(mc_DoubleClick);
+			Marker.ObjectLocationChanged += new EventHandler(mc_ObjectLocationChanged);
+			Marker.ObjectTypeChanged += new EventHandler(mc_ObjectTypeChanged);
 
-			m_MarkerControlControls.Add(MarkerControl);
-			return MarkerControl;
+			m_MarkerControls.Add(Marker);
+			return Marker;
 		}
 
 		#region Context Menu Strip
@@ -571,7 +571,7 @@ namespace OblivionMap
 			newMarkerControl.ShowCaption = IsShowTitles;
 			newMarkerControl.MarkerVisible = IsMapObjectCanVisibled(newMarkerControl);
 			ReDrawMap();
-			CurrentMarkerControlControl = newMarkerControl;
+			CurrentMarkerControl = newMarkerControl;
 			searchControl1.UpdateData();
 		}
 		#endregion
@@ -684,13 +684,13 @@ namespace OblivionMap
 		public void ChangeSize(int NewPercent)
 		{
 			pictureBrowserControl1.ZoomPercent = NewPercent;
-			if (CurrentMarkerControlControl != null)
+			if (CurrentMarkerControl != null)
 			{
 				// Only the selected marker's Location is recomputed from its fractions at the new
 				// zoom.
-				m_CurrentMarkerControlControl.Location = new Point(
-					(int)(pictureBrowserControl1.CurrentImageSize.Width * m_CurrentMarkerControlControl.XPercent),
-					(int)(pictureBrowserControl1.CurrentImageSize.Height * m_CurrentMarkerControlControl.YPercent));
+				m_CurrentMarkerControl.Location = new Point(
+					(int)(pictureBrowserControl1.CurrentImageSize.Width * m_CurrentMarkerControl.XPercent),
+					(int)(pictureBrowserControl1.CurrentImageSize.Height * m_CurrentMarkerControl.YPercent));
 			}
 		}
 
@@ -702,7 +702,7 @@ namespace OblivionMap
 
 		public void SaveObjects()
 		{
-			MarkersWriters.ObjectsWriter MapObjWriter = new MarkersWriters.ObjectsWriter(ObjectName, m_MarkerControlControls);
+			MarkersWriters.ObjectsWriter MapObjWriter = new MarkersWriters.ObjectsWriter(ObjectName, m_MarkerControls);
 		}
 
 		private void cmbbxObjects_SelectedIndexChanged(object sender, EventArgs e)
@@ -717,10 +717,10 @@ namespace OblivionMap
 
 		private void pictureBrowserControl1_DoubleClick(object sender, EventArgs e)
 		{
-			if (CurrentMarkerControlControl == null) return;
-			if (CurrentMarkerControlControl.IsPointInThis(m_MouseEventArgs.Location))
+			if (CurrentMarkerControl == null) return;
+			if (CurrentMarkerControl.IsPointInThis(m_MouseEventArgs.Location))
 			{
-				mc_DoubleClick(CurrentMarkerControlControl, EventArgs.Empty);
+				mc_DoubleClick(CurrentMarkerControl, EventArgs.Empty);
 			}
 		}
 	}

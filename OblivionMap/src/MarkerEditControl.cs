@@ -46,7 +46,7 @@ namespace OblivionMap
         /// <summary>
         /// The marker selected on the map, or null when none is.
         /// </summary>
-        public MarkerControl MarkerControlControl
+        public MarkerControl MarkerControl
         {
             get
             {

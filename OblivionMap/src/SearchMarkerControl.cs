@@ -15,8 +15,8 @@ namespace OblivionMap
         private TreeView treeObjects;
         private TextBox txtSearch;
         private System.ComponentModel.IContainer components = null;
-        public EventHandler DoChangeMarkerControlControl;
-        private List<MarkerControl> m_MarkerControlControls;
+        public EventHandler DoChangeMarkerControl;
+        private List<MarkerControl> m_MarkerControls;
         public ImageList IconsList
         {
             set 
@@ -82,15 +82,15 @@ namespace OblivionMap
             this.PerformLayout();
         }
 
-        public List<MarkerControl> MarkerControlControls
+        public List<MarkerControl> MarkerControls
         {
             get 
             {
-                return m_MarkerControlControls;
+                return m_MarkerControls;
             }
             set 
             { 
-                m_MarkerControlControls = value;
+                m_MarkerControls = value;
                 // Assigning the list rebuilds the whole tree at once.
                 UpdateData();
             }
@@ -117,10 +117,10 @@ namespace OblivionMap
         void FillObjects()
         {
             ClearObjects();
-            if (m_MarkerControlControls != null)
+            if (m_MarkerControls != null)
             {
                 TreeNode node,tn;
-                foreach (MarkerControl navObj in this.m_MarkerControlControls)
+                foreach (MarkerControl navObj in this.m_MarkerControls)
                 {
                     // Case-insensitive substring match. An empty search box lists every visible
                     // marker, and markers with MarkerVisible false are never listed.
@@ -186,10 +186,10 @@ namespace OblivionMap
             // are ignored.
             if ((treeObjects.SelectedNode != null) &&
                  (treeObjects.SelectedNode.Parent != null) && 
-                 (DoChangeMarkerControlControl != null))
+                 (DoChangeMarkerControl != null))
             {
                 // The sender passed on is the chosen marker, not this control.
-                DoChangeMarkerControlControl((MarkerControl)treeObjects.SelectedNode.Tag, EventArgs.Empty);
+                DoChangeMarkerControl((MarkerControl)treeObjects.SelectedNode.Tag, EventArgs.Empty);
             }
         }
         public void UpdateData()

@@ -177,7 +177,7 @@ namespace OblivionMap.Tests
             TreeView tree = Get<TreeView>(search, "treeObjects");
             tree.SelectedNode = tree.Nodes[0].Nodes[0];
             Call(tree, "OnDoubleClick", EventArgs.Empty);
-            Assert.Same(Marker(map, "Gamma"), Get<MarkerEditControl>(map, "MarkerControlEditControl1").MarkerControlControl);
+            Assert.Same(Marker(map, "Gamma"), Get<MarkerEditControl>(map, "markerEditControl1").MarkerControl);
             Assert.True(map.pictureBrowserControl1.AutoScrollPosition.X < 0);
             Assert.True(new Rectangle(Point.Empty, map.pictureBrowserControl1.VisibleAreaSize).Contains(Marker(map, "Gamma").MarkerLocation));
         }
@@ -187,7 +187,7 @@ namespace OblivionMap.Tests
         {
             MapControl map = Open("Edit");
             ClickMarker(map, Marker(map, "Beta"));
-            MarkerEditControl edit = Get<MarkerEditControl>(map, "MarkerControlEditControl1");
+            MarkerEditControl edit = Get<MarkerEditControl>(map, "markerEditControl1");
             Assert.Equal("Beta", Get<TextBox>(edit, "txtName").Text);
 
             Get<TextBox>(edit, "txtName").Text = "Beta2";
@@ -215,7 +215,7 @@ namespace OblivionMap.Tests
             Assert.Equal(60.0 / 600, added.XPercent, 6);
             Assert.Equal(40.0 / 400, added.YPercent, 6);
             Assert.True(added.MarkerVisible);
-            Assert.Same(added, Get<MarkerEditControl>(map, "MarkerControlEditControl1").MarkerControlControl);
+            Assert.Same(added, Get<MarkerEditControl>(map, "markerEditControl1").MarkerControl);
         }
 
         [Fact]

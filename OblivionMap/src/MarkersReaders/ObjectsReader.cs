@@ -40,7 +40,7 @@ namespace MarkersReaders
         {
             return Path.Combine(DataFolder(), ObjectName + ".jpg");
         }
-        private void SetMarkerControlProperty(OblivionMap.MarkerControl MarkerControl, string pname, string pvalue)
+        private void SetMarkerControlProperty(OblivionMap.MarkerControl Marker, string pname, string pvalue)
         {
             // Keeps only the leading letters and lowercases them, so "Name2" and "name" both
             // become "name".
@@ -48,32 +48,32 @@ namespace MarkersReaders
             switch (pname)
             {
                 case "name":
-                    MarkerControl.Caption = pvalue;
+                    Marker.Caption = pvalue;
                     break;
                 case "x": 
                     // double.Parse uses the current culture. The raw value is divided down to a
                     // 0..1 fraction, e.g. 1085.5 / 2171 = 0.5.
                     pvalue = pvalue.Replace('.', ',');
-                    MarkerControl.XPercent = double.Parse(pvalue) / 2171.0;
+                    Marker.XPercent = double.Parse(pvalue) / 2171.0;
                     break;
                 case "y":
                     pvalue = pvalue.Replace('.', ',');
-                    MarkerControl.YPercent = double.Parse(pvalue) / 1751.0;
+                    Marker.YPercent = double.Parse(pvalue) / 1751.0;
                     break;
                 case "type":
-                    MarkerControl.ObjectType = OblivionMap.MarkerControl.GetObjectType(pvalue);
+                    Marker.ObjectType = OblivionMap.MarkerControl.GetObjectType(pvalue);
                     break;
                 case "desc":
-                    MarkerControl.Description = pvalue;
+                    Marker.Description = pvalue;
                     break;
             }
         }
-        private void SetMarkerControlXMLProperty(OblivionMap.MarkerControl MarkerControl, string pname, string pvalue)
+        private void SetMarkerControlXMLProperty(OblivionMap.MarkerControl Marker, string pname, string pvalue)
         {
             switch (pname)
             {
                 case "name":
-                    MarkerControl.Caption = pvalue;
+                    Marker.Caption = pvalue;
                     break;
                 // In XML, x and y are already 0..1 fractions of the map image and are used as they
                 // are.
@@ -81,30 +81,30 @@ namespace MarkersReaders
                     // double.Parse uses the current culture, so the separator is swapped for that
                     // culture's CurrencyDecimalSeparator first.
                     pvalue = pvalue.Replace(@".", System.Globalization.NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator);
-                    MarkerControl.XPercent = double.Parse(pvalue);
+                    Marker.XPercent = double.Parse(pvalue);
                     break;
                 case "y":
                     pvalue = pvalue.Replace(@".", System.Globalization.NumberFormatInfo.CurrentInfo.CurrencyDecimalSeparator);
-                    MarkerControl.YPercent = double.Parse(pvalue);
+                    Marker.YPercent = double.Parse(pvalue);
                     break;
                 case "type":
-                    MarkerControl.ObjectType = OblivionMap.MarkerControl.GetObjectType(pvalue);
+                    Marker.ObjectType = OblivionMap.MarkerControl.GetObjectType(pvalue);
                     break;
                 case "description":
-                    MarkerControl.Description = pvalue;
+                    Marker.Description = pvalue;
                     break;
                 case "mapgate":
-                    MarkerControl.MapGate = pvalue;
+                    Marker.MapGate = pvalue;
                     break;
                 case "activestate":
                     int value = 0;
                     // An unparsable value leaves 0. The int is truncated to a byte before the enum
                     // cast, so 258 becomes 2.
                     int.TryParse(pvalue, out value);
-                    MarkerControl.ActiveType = (OblivionMap.MarkerActiveType)((byte)value);
+                    Marker.ActiveType = (OblivionMap.MarkerActiveType)((byte)value);
                     break;
                 case "photolinks":
-                    MarkerControl.SetPhotoLinks(pvalue);
+                    Marker.SetPhotoLinks(pvalue);
                     break;
             }
         }
