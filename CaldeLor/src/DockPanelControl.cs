@@ -38,7 +38,7 @@ public class DockPanelControl: ContainerControl
         MinSize      = this.MinimumSize;
     }
 
-    private void button1_Click(object sender, EventArgs e)
+    private void btn_Click(object sender, EventArgs e)
     {
       // Toggles the image index between 0 and 1, the two values the Dock setter uses.
       btn.ImageIndex = Math.Abs(btn.ImageIndex - 1);
@@ -137,7 +137,7 @@ public class DockPanelControl: ContainerControl
             this.btn.Size = new System.Drawing.Size(9, 361);
             this.btn.TabIndex = 2;
             this.btn.UseVisualStyleBackColor = true;
-            this.btn.Click += new System.EventHandler(this.button1_Click);
+            this.btn.Click += new System.EventHandler(this.btn_Click);
             // 
             // ilHorizontal
             // 

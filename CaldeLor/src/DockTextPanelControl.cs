@@ -22,7 +22,7 @@ public class DockTextPanelControl: ContainerControl
         MinSize      = this.MinimumSize;
     }
 
-    private void button1_Click(object sender, EventArgs e)
+    private void btn_Click(object sender, EventArgs e)
     {
         if(m_Expanded) {
             Collapse();
@@ -162,7 +162,7 @@ public class DockTextPanelControl: ContainerControl
         this.btn.TabIndex  = 2;
         this.btn.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this.btn.UseVisualStyleBackColor = false;
-        this.btn.Click += new System.EventHandler(this.button1_Click);
+        this.btn.Click += new System.EventHandler(this.btn_Click);
         // 
         // DockTextPanel
         // 

@@ -173,7 +173,7 @@ namespace CaldeLor
    m_ImageGraphics.Dispose();
   }
 
-  private void panel1_Paint(object sender, PaintEventArgs e) {
+  private void PictureBrowserControl_Paint(object sender, PaintEventArgs e) {
    if (m_pOriginalImage==null) return;
    PaintImage();
   }
@@ -182,7 +182,7 @@ namespace CaldeLor
    if (ScrollChanged != null) ScrollChanged(null,(EventArgs)e);
   }
 
-  private void pictureBox1_MouseDown(object sender, MouseEventArgs e)
+  private void PictureBrowserControl_MouseDown(object sender, MouseEventArgs e)
   {
    // Grab point in content coordinates. AutoScrollPosition reads as the negative scroll offset, so
    // scrolled to 200 and clicked at x=50 gives 250.
@@ -190,7 +190,7 @@ namespace CaldeLor
    m_bIsMoving = true;
   }
 
-  private void pictureBox1_MouseMove_1(object sender, MouseEventArgs e)
+  private void PictureBrowserControl_MouseMove(object sender, MouseEventArgs e)
   {
     if (m_bIsMoving)
     {
@@ -207,7 +207,7 @@ namespace CaldeLor
     }
   }
 
-  private void pictureBox1_MouseUp(object sender, MouseEventArgs e)
+  private void PictureBrowserControl_MouseUp(object sender, MouseEventArgs e)
   {
     m_bIsMoving = false;
   }
@@ -245,11 +245,11 @@ namespace CaldeLor
             this.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.Name = "PictureBrowserControl";
             this.Size = new System.Drawing.Size(545, 454);
-            this.Paint += new System.Windows.Forms.PaintEventHandler(this.panel1_Paint);
-            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.pictureBox1_MouseMove_1);
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.PictureBrowserControl_Paint);
+            this.MouseMove += new System.Windows.Forms.MouseEventHandler(this.PictureBrowserControl_MouseMove);
             this.Scroll += new System.Windows.Forms.ScrollEventHandler(this.PictureBrowserControl_Scroll);
-            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.pictureBox1_MouseDown);
-            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.pictureBox1_MouseUp);
+            this.MouseDown += new System.Windows.Forms.MouseEventHandler(this.PictureBrowserControl_MouseDown);
+            this.MouseUp += new System.Windows.Forms.MouseEventHandler(this.PictureBrowserControl_MouseUp);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.PictureBrowserControl_KeyDown);
             this.ResumeLayout(false);
 

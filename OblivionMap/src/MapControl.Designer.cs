@@ -205,7 +205,7 @@ namespace OblivionMap
             this.tsbTitles.Text = "toolStripButton1";
             this.tsbTitles.ToolTipText = "Названия мест на карте";
             this.tsbTitles.CheckedChanged += new EventHandler(this.tsbTitles_CheckedChanged);
-            this.tsbTitles.Click += new EventHandler(this.toolStripButton1_Click);
+            this.tsbTitles.Click += new EventHandler(this.tsbTitles_Click);
             // 
             // tbLittleMap
             // 
@@ -231,7 +231,7 @@ namespace OblivionMap
             this.tbSaveToFile.Name = "tbSaveToFile";
             this.tbSaveToFile.Size = new System.Drawing.Size(21, 20);
             this.tbSaveToFile.Text = "Сохранить карту";
-            this.tbSaveToFile.Click += new EventHandler(this.toolStripButton1_Click_1);
+            this.tbSaveToFile.Click += new EventHandler(this.tbSaveToFile_Click);
             // 
             // lblPercent
             // 
@@ -321,7 +321,7 @@ namespace OblivionMap
             this.pictureBrowserControl1.VisibleImage = null;
             this.pictureBrowserControl1.ZoomPercent = 100;
             this.pictureBrowserControl1.DoubleClick += new EventHandler(this.pictureBrowserControl1_DoubleClick);
-            this.pictureBrowserControl1.MouseClick += new MouseEventHandler(this.pictureBox1_MouseClick);
+            this.pictureBrowserControl1.MouseClick += new MouseEventHandler(this.pictureBrowserControl1_MouseClick);
             this.pictureBrowserControl1.MouseDown += new MouseEventHandler(this.pictureBrowserControl1_MouseDown);
             // 
             // dockPanel1

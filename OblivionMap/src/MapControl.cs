@@ -240,7 +240,7 @@ namespace OblivionMap
 		
 	
 
-		private void pictureBox1_MouseClick(object sender, MouseEventArgs e)
+		private void pictureBrowserControl1_MouseClick(object sender, MouseEventArgs e)
 		{
 			MarkerControl mapObj = GetMarkerControlByPoint(e.Location);
 			if (mapObj == null) return;
@@ -645,12 +645,12 @@ namespace OblivionMap
 		}
 		#endregion
 
-		private void toolStripButton1_Click(object sender, EventArgs e)
+		private void tsbTitles_Click(object sender, EventArgs e)
 		{
 
 		}
 
-		private void toolStripButton1_Click_1(object sender, EventArgs e)
+		private void tbSaveToFile_Click(object sender, EventArgs e)
 		{
 			if (saveFileDialog1.ShowDialog() == DialogResult.OK)
 			{

@@ -514,7 +514,7 @@ namespace OblivionMap
             }
         }
 
-        private void pictureBox1_DoubleClick(object sender, EventArgs e)
+        private void MarkerControl_DoubleClick(object sender, EventArgs e)
         {
             if (this.EventDoubleClick != null)
             {
@@ -522,7 +522,7 @@ namespace OblivionMap
             }
         }
 
-        private void pictureBox1_MouseMove(object sender, MouseEventArgs e)
+        private void MarkerControl_MouseMove(object sender, MouseEventArgs e)
         {
             // The tooltip is refreshed on every mouse move, so changes to Caption or Description
             // show without rebuilding it.
@@ -566,8 +566,8 @@ namespace OblivionMap
             this.BackColor = Color.WhiteSmoke;
             this.ContextMenuStrip = this.contextMenuStrip1;
             this.Size = new Size(18, 18);
-            this.DoubleClick += new EventHandler(this.pictureBox1_DoubleClick);
-            this.MouseMove += new MouseEventHandler(this.pictureBox1_MouseMove);
+            this.DoubleClick += new EventHandler(this.MarkerControl_DoubleClick);
+            this.MouseMove += new MouseEventHandler(this.MarkerControl_MouseMove);
             this.contextMenuStrip1.ResumeLayout(false);
             this.ResumeLayout(false);
         }
