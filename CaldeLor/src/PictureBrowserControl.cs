@@ -69,8 +69,7 @@ namespace CaldeLor
    get {
     // Scroll offsets and control size are converted into source pixels with integer division. At
     // 200% with scroll 300 and width 545, this gives x=150 and width=272.
-    Rectangle rc=new Rectangle(HorizontalScroll.Value*100/ZoomPercent,VerticalScroll.Value*100/ZoomPercent,Width*100/ZoomPercent,Height*100/ZoomPercent);
-    return rc;
+    return new Rectangle(HorizontalScroll.Value*100/ZoomPercent,VerticalScroll.Value*100/ZoomPercent,Width*100/ZoomPercent,Height*100/ZoomPercent);
    }
   }
 
@@ -81,8 +80,7 @@ namespace CaldeLor
    get {
     // Kept at least 1x1, because a Bitmap cannot be built with a zero dimension when the control
     // is shrunk to nothing.
-    Rectangle rc=new Rectangle(0,0,Math.Max(Width,1),Math.Max(Height,1));
-    return rc;
+    return new Rectangle(0,0,Math.Max(Width,1),Math.Max(Height,1));
    }
   }
 
@@ -179,7 +177,7 @@ namespace CaldeLor
   }
 
   public void PictureBrowserControl_Scroll(object sender, ScrollEventArgs e) {
-   if (ScrollChanged != null) ScrollChanged(null,(EventArgs)e);
+   if (ScrollChanged != null) ScrollChanged(null,e);
   }
 
   private void PictureBrowserControl_MouseDown(object sender, MouseEventArgs e)

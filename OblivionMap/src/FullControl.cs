@@ -54,7 +54,7 @@ namespace OblivionMap
             }
 
             bool IsPageExists = false;
-            MapControl MapControl = null;
+            MapControl mapControl = null;
 
             int pageIndex = -1;
 
@@ -67,7 +67,7 @@ namespace OblivionMap
                     if (mc.ObjectName.ToLower() == ObjectName.ToLower())
                     {
                         IsPageExists = true;
-                        MapControl = mc;
+                        mapControl = mc;
                         if (FocusPage)
                         {
                             // pageIndex matches the tab index only while m_pMapControls and the
@@ -83,9 +83,9 @@ namespace OblivionMap
 
             if (!IsPageExists)
             {
-                MapControl = CreateNewMapControl(ObjectName);
+                mapControl = CreateNewMapControl(ObjectName);
                 
-                m_pMapControls.Add(MapControl);
+                m_pMapControls.Add(mapControl);
                 if (FocusPage)
                 {
                     // The new page was appended last, so Count - 1 is its index.
@@ -93,14 +93,14 @@ namespace OblivionMap
                 }
             }
 
-            m_CurrentMapControl = MapControl;
+            m_CurrentMapControl = mapControl;
             
-            return MapControl;
+            return mapControl;
         }
 
         private MapControl CreateNewMapControl(string ObjectName)
         {
-            MapControl MapControl = new MapControl(ObjectName, imglstIcons);
+            MapControl mapControl = new MapControl(ObjectName, imglstIcons);
 
             tabControl1.TabPages.Add(ObjectName);
             // Selecting the first page first makes the later SelectedIndex change in
@@ -111,14 +111,14 @@ namespace OblivionMap
             // matching MapControl.
             tabControl1.TabPages[tabControl1.TabPages.Count - 1].Tag = ObjectName;
 
-            MapControl.Parent = tabControl1.TabPages[tabControl1.TabPages.Count - 1];
-            MapControl.Dock = DockStyle.Fill;
+            mapControl.Parent = tabControl1.TabPages[tabControl1.TabPages.Count - 1];
+            mapControl.Dock = DockStyle.Fill;
 
             // A marker can ask for another map; the sender is the map name string, which opens or
             // focuses that tab.
-            MapControl.EventShowMap += ShowMap;
+            mapControl.EventShowMap += ShowMap;
 
-            return MapControl;
+            return mapControl;
         }
 
         private void ShowMap(object sender, EventArgs e)
@@ -170,7 +170,7 @@ namespace OblivionMap
 
             // One image is added per enum value in declaration order, so the image index equals
             // the MarkerIconType value.
-            foreach(MarkerIconType type in Enum.GetValues(Type.GetType("OblivionMap.MarkerIconType")))
+            foreach(MarkerIconType type in Enum.GetValues(typeof(MarkerIconType)))
             {
                 Image img;
 

@@ -11,9 +11,7 @@ namespace OblivionMap
         private IContainer components = null;
         
         public MapControl()
-            : base()
         {
-            components = null;
             InitializeComponent();
             Init();
         }

@@ -181,7 +181,6 @@ namespace OblivionMap
 			if (CurrentMarkerControl.IsPointInThis(m_MouseEventArgs.Location))
 			{
 				e.Cancel = true;
-				Point pt =new Point( m_MouseEventArgs.Location.X + pictureBrowserControl1.Location.X,m_MouseEventArgs.Location.Y + pictureBrowserControl1.Location.Y );
 				CurrentMarkerControl.contextMenuStrip1.Show(CurrentMarkerControl, new Point(0, 0));
 			}
 		}
@@ -336,7 +335,6 @@ namespace OblivionMap
 
 		void mc_ObjectLocationChanged(object sender, EventArgs e)
 		{
-			MarkerControl mc = (MarkerControl)sender;
 			ReDrawMap();
 		}
 
@@ -362,7 +360,7 @@ namespace OblivionMap
 			// handler attached.
 			if (File.Exists(MarkersReaders.ObjectsReader.DataPath(mc.MapGate)))
 			{
-				EventShowMap((String)mc.MapGate, EventArgs.Empty);
+				EventShowMap(mc.MapGate, EventArgs.Empty);
 			}
 		}
 
@@ -475,8 +473,7 @@ namespace OblivionMap
 		{
 			String sMapFile = MarkersReaders.ObjectsReader.ImagePath(ObjectName);
 			if (!File.Exists(sMapFile)) throw new Exception("Файл карты не найден");
-			Image pm=Image.FromFile(sMapFile);
-			pictureBrowserControl1.OriginalImage = pm;
+			pictureBrowserControl1.OriginalImage = Image.FromFile(sMapFile);
 			
 			this.littleMapControl1.Bigmap = this.pictureBrowserControl1.OriginalImage;
 
@@ -543,8 +540,7 @@ namespace OblivionMap
 		private MarkerControl AddMarkerControl(MarkerControl Marker)
 		{
 			// ObjectType must be a valid index into the icon list, or this throws.
-			Image i = imglstIcons.Images[(int)Marker.ObjectType];
-			Marker.ToMapControl(this, i);
+			Marker.ToMapControl(this, imglstIcons.Images[(int)Marker.ObjectType]);
 
 			Marker.ObjectDelete += new EventHandler(mc_ObjectDelete);
 			Marker.EventDoubleClick += new EventHandler(mc_DoubleClick);
@@ -563,8 +559,8 @@ namespace OblivionMap
 			// The stored position is a fraction of the zoomed image: the view point plus srcRect
 			// scaled by zoom. For example, X 150, srcRect.X 400 and zoom 200 give (150 + 800) /
 			// 4000 = 0.2375.
-			mc.XPercent = (double)(m_MouseEventArgs.Location.X + (double)pictureBrowserControl1.srcRect.X * (double)ZoomPercent / 100) / (Double)pictureBrowserControl1.CurrentImageSize.Width;
-			mc.YPercent = (Double)(m_MouseEventArgs.Location.Y + (double)pictureBrowserControl1.srcRect.Y * (double)ZoomPercent / 100) / (Double)pictureBrowserControl1.CurrentImageSize.Height;
+			mc.XPercent = (m_MouseEventArgs.Location.X + (double)pictureBrowserControl1.srcRect.X * ZoomPercent / 100) / pictureBrowserControl1.CurrentImageSize.Width;
+			mc.YPercent = (m_MouseEventArgs.Location.Y + (double)pictureBrowserControl1.srcRect.Y * ZoomPercent / 100) / pictureBrowserControl1.CurrentImageSize.Height;
 			
 			mc.ObjectType=MarkerIconType.UserMark;
 			MarkerControl newMarkerControl=AddMarkerControl(mc);
@@ -702,7 +698,7 @@ namespace OblivionMap
 
 		public void SaveObjects()
 		{
-			MarkersWriters.ObjectsWriter MapObjWriter = new MarkersWriters.ObjectsWriter(ObjectName, m_MarkerControls);
+			new MarkersWriters.ObjectsWriter(ObjectName, m_MarkerControls);
 		}
 
 		private void cmbbxObjects_SelectedIndexChanged(object sender, EventArgs e)

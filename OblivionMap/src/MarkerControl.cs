@@ -39,7 +39,6 @@ namespace OblivionMap
         /// </summary>
         public Point MarkerLocation;
         private ToolStripMenuItem toolStripMenuItem2;
-        private Panel panel1;
         public ToolTip toolTip1;
         public ContextMenuStrip contextMenuStrip1;
         private System.ComponentModel.IContainer components = null;
@@ -50,7 +49,6 @@ namespace OblivionMap
             // Markers start hidden, and the search tree lists only markers with MarkerVisible
             // true.
             this.MarkerVisible = false;
-            components = null;
             InitializeComponent();
             toolStripMenuItem2.Click += new EventHandler(toolStripMenuItem2_Click);
             this.m_CaptionFont = new Font("Arial", 8f, FontStyle.Bold);
@@ -159,7 +157,7 @@ namespace OblivionMap
         {
             this.ParentMapControl = ParentControl;
             this.Visible = false;
-            this.Parent = (Control) this.ParentMapControl.pictureBrowserControl1;
+            this.Parent = this.ParentMapControl.pictureBrowserControl1;
             this.toolTip1.SetToolTip(this, this.GetToolTip());
             this.Icon = MarkerIcon;
             // Nirnroot markers shrink from the default 18x18 to 6x6.
@@ -285,7 +283,6 @@ namespace OblivionMap
             // whole map. Needs ToMapControl to have run first.
             this.m_Icon.Dispose();
             this.m_Icon = (Image)this.m_OriginalIcon.Clone();
-            Rectangle rect = new Rectangle(MarkerLocation, this.Size);
             this.ParentMapControl.ReDrawMap();
         }
         public Color GetColorByActiveType(MarkerActiveType markerActiveType)

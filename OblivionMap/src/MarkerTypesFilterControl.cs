@@ -45,7 +45,7 @@ namespace OblivionMap
             }
 
             // Raised without a null check, so a handler must be attached before this runs.
-            EventCheckedObjectTypeChanged((object)m_checkedTypes, EventArgs.Empty);
+            EventCheckedObjectTypeChanged(m_checkedTypes, EventArgs.Empty);
             m_bIsNeedPostEvent = true;
         }
 
@@ -74,7 +74,7 @@ namespace OblivionMap
         {
             m_bIsNeedPostEvent = false;
             // Nodes are appended, so calling this twice duplicates every node and type.
-            foreach (MarkerIconType type in Enum.GetValues(Type.GetType("OblivionMap.MarkerIconType")))
+            foreach (MarkerIconType type in Enum.GetValues(typeof(MarkerIconType)))
             {
                 TreeNode node = this.treeObjTypes.Nodes.Add(MarkerControl.GetMarkerIconTypeRusDescription(type));
                 node.Tag = type;
@@ -97,7 +97,7 @@ namespace OblivionMap
                 else
                     m_checkedTypes.Remove((MarkerIconType)e.Node.Tag);
 
-                EventCheckedObjectTypeChanged((object)m_checkedTypes, EventArgs.Empty);
+                EventCheckedObjectTypeChanged(m_checkedTypes, EventArgs.Empty);
             }
         }
         /// <summary>

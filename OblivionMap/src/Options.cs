@@ -48,7 +48,7 @@ namespace OblivionMap
             map.ZoomPercent = 100;
             map.ShowTitles = true;
             map.ObjectTypes = new List<MarkerIconType>();
-            foreach (MarkerIconType type in Enum.GetValues(Type.GetType("OblivionMap.MarkerIconType")))
+            foreach (MarkerIconType type in Enum.GetValues(typeof(MarkerIconType)))
             {
                  map.ObjectTypes.Add(type);
             }
@@ -364,24 +364,24 @@ namespace OblivionMap
                 // Color.Empty, not the DefaultOptions colours.
                 this.markerOptions = new MarkerOptions();
 
-                XmlNode markerOptionsCml = optionsXml.SelectSingleNode("MarkerOptions");
-                if (markerOptionsCml != null)
+                XmlNode markerOptionsXml = optionsXml.SelectSingleNode("MarkerOptions");
+                if (markerOptionsXml != null)
                 {
 
-                    XmlNode activeTypeColorsCml = markerOptionsCml.SelectSingleNode("ActiveTypeColors");
-                    if (activeTypeColorsCml != null)
+                    XmlNode activeTypeColorsXml = markerOptionsXml.SelectSingleNode("ActiveTypeColors");
+                    if (activeTypeColorsXml != null)
                     {
-                        XmlNode visitedXml = activeTypeColorsCml.SelectSingleNode("Visited");
+                        XmlNode visitedXml = activeTypeColorsXml.SelectSingleNode("Visited");
                         if (visitedXml != null)
                         {
                             this.markerOptions.activeTypeColors.Visited = Options.GetColorFromString(visitedXml.InnerText);
                         }
-                        XmlNode unvisitedXml = activeTypeColorsCml.SelectSingleNode("Unvisited");
+                        XmlNode unvisitedXml = activeTypeColorsXml.SelectSingleNode("Unvisited");
                         if (unvisitedXml != null)
                         {
                             this.markerOptions.activeTypeColors.Unvisited = Options.GetColorFromString(unvisitedXml.InnerText);
                         }
-                        XmlNode activeXml = activeTypeColorsCml.SelectSingleNode("Active");
+                        XmlNode activeXml = activeTypeColorsXml.SelectSingleNode("Active");
                         if (activeXml != null)
                         {
                             this.markerOptions.activeTypeColors.Active = Options.GetColorFromString(activeXml.InnerText);

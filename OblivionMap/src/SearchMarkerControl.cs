@@ -149,7 +149,7 @@ namespace OblivionMap
             treeObjects.Nodes.Clear();
             TreeNode node;
             MarkerIconType[] ets;
-            ets = (MarkerIconType[])Enum.GetValues(Type.GetType("OblivionMap.MarkerIconType"));
+            ets = (MarkerIconType[])Enum.GetValues(typeof(MarkerIconType));
             foreach (MarkerIconType ObjType in ets)
             {
                 node = new TreeNode(MarkerControl.GetMarkerIconTypeRusDescription(ObjType));
@@ -163,10 +163,9 @@ namespace OblivionMap
             treeObjects.Sort();
             this.m_ObjTypesInd = new Dictionary<MarkerIconType, int>();
             int i = 0;
-            foreach(Object node1 in treeObjects.Nodes)
+            foreach(TreeNode typeNode in treeObjects.Nodes)
             {
-                node = (TreeNode)node1;
-                m_ObjTypesInd.Add((MarkerIconType)node.Tag, i++);
+                m_ObjTypesInd.Add((MarkerIconType)typeNode.Tag, i++);
             }
         }
         private void treeObjects_AfterCheck(object sender, TreeViewEventArgs e)
